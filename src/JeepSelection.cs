@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 
 using UnityEngine.UI;
 
-public class JeepSelection : MonoBehaviour
+public class JeepSelection : MonoBehaviour, IGSSInAppPurchases
 {
 	public GameObject Loading,LevelSelection;
 	public AudioSource RingButton,JeepStartSound,TruckStartSound;
@@ -97,6 +97,7 @@ public class JeepSelection : MonoBehaviour
 
 	public void handlerIAPItem(string id)
 	{
+		GSSInAppPurchases.PurchaseItem(id, this);
 	}	
 
 	public void PurchaseFailed(string sku,string errorMessage)

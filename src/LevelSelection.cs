@@ -3,7 +3,7 @@ using System.Collections;
 
 using UnityEngine.UI;
 
-public class LevelSelection : MonoBehaviour
+public class LevelSelection : MonoBehaviour, IGSSInAppPurchases
 {		
 	public ScrollRect Slider;
 	public GameObject JeepSelections;
@@ -103,6 +103,7 @@ public class LevelSelection : MonoBehaviour
 
 	public void handlerIAPItem(string id)
 	{
+		GSSInAppPurchases.PurchaseItem(id, this);
 	}	
 
 	public void PurchaseFailed(string sku,string errorMessage)

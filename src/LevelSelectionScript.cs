@@ -47,7 +47,7 @@ public class LevelSelectionScript : MonoBehaviour,IGSSInAppPurchases
 	} 
 	public void handlerIAPItem(string id)
 	{
-		PELDERIXInAppPurchases.PurchaseItem(id, this);
+		GSSInAppPurchases.PurchaseItem(id, this);
 	}
 	public void PurchaseSuccessful(String Id)
 	{

@@ -2,16 +2,16 @@ using UnityEngine;
 using UnityEngine.UI;
 /// <summary>
 /// Applies the saved Music and SFX flags on start, where 0 means off and the default is on. The
-/// toggle methods change only the objects and do not save the new state.
+/// toggle methods switch the objects and save the new state.
 /// </summary>
 public class SoundManager : MonoBehaviour
 {
 
     public GameObject SFX, Music;
     /// <summary>
-    /// CarSounds is private and is never assigned here, so the SFX branches reach it as null.
+    /// The car sounds, which the scene assigns and which follow the SFX flag.
     /// </summary>
-    private GameObject CarSounds;
+    public GameObject CarSounds;
 
     void Start()
     {
@@ -51,6 +51,7 @@ public class SoundManager : MonoBehaviour
         {
             Music.SetActive(true);
         }
+        PlayerPrefs.SetInt("Music", Music.activeSelf ? 1 : 0);
     }
 
     public void SFXClicked()
@@ -65,5 +66,6 @@ public class SoundManager : MonoBehaviour
             SFX.SetActive(true);
             CarSounds.SetActive(true);
         }
+        PlayerPrefs.SetInt("SFX", SFX.activeSelf ? 1 : 0);
     }
 }

@@ -2,7 +2,7 @@ using UnityEngine;
 
 using UnityEngine.UI;
 
-public class Store : MonoBehaviour
+public class Store : MonoBehaviour, IGSSInAppPurchases, RewardedVideoListenrer
 {
 	public GameObject[] Rings;
 	public Text FuelPacks;
@@ -64,11 +64,17 @@ public class Store : MonoBehaviour
 
 	public void handlerIAPItem(string id)
 	{
+		GSSInAppPurchases.PurchaseItem(id, this);
 	}
 
 	public void watchVideoButtonClicked()
 	{
-		
+		AdsUtility.showRewardedVideo(this);
+	}
+
+	public void RewardedVideoComplete()
+	{
+		incentivizeUsers ();
 	}
 
 	/// <summary>

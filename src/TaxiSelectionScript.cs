@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// Vehicle picker that shows one bus at a time. Buses are bought with cash (XP), cash is topped up
 /// by rewarded videos, and a purchase unlocks all of them.
 /// </summary>
-public class TaxiSelectionScript : MonoBehaviour, RewardedVideoListenrer
+public class TaxiSelectionScript : MonoBehaviour, RewardedVideoListenrer, IGSSInAppPurchases
 {
 
     public GameObject buses;

@@ -3,7 +3,7 @@ using System;
 
  
  
-public class removeAds : MonoBehaviour {
+public class removeAds : MonoBehaviour, IGSSInAppPurchases {
 
 	public GameObject removeAdsButton;
 	public AudioSource buttonSound;
@@ -103,7 +103,7 @@ public class removeAds : MonoBehaviour {
 
 	public void handlerIAPItem(string id)
 	{
-		PELDERIXInAppPurchases.PurchaseItem(id, this);
+		GSSInAppPurchases.PurchaseItem(id, this);
 	}	
 
 	public void PurchaseCanceled(string sku)
