@@ -12,7 +12,7 @@ namespace UnityEngine
 {
     public static class Engine
     {
-        public const float FrameLength = 0.02f;
+        public const double FrameLength = 0.02;
 
         internal static readonly List<GameObject> roots = new List<GameObject>();
         static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
@@ -110,17 +110,17 @@ namespace UnityEngine
         public static bool Frame()
         {
             frame++;
-            Time.deltaTime = FrameLength * Time.timeScale;
-            Time.now += Time.deltaTime;
+            Time.deltaTime = (float)(FrameLength * Time.timeScale);
+            Time.now += FrameLength * Time.timeScale;
             foreach (var contact in contacts.ToList()) Touching(contact, "OnTriggerStay");
             var scripts = ActiveScripts().Where(s => s.enabled).ToList();
             foreach (var script in scripts.Where(s => !s.started && s.gameObject.activeInHierarchy)) { script.started = true; Send(script, "Start"); }
             foreach (var script in scripts.Where(s => s.gameObject.activeInHierarchy && s.enabled)) Send(script, "Update");
             foreach (var routine in routines.ToList())
-                if (!routine.done && routine.frame < frame && Time.now >= routine.resumeAt - 1e-9) Step(routine);
+                if (!routine.done && routine.frame < frame && Time.now >= routine.resumeAt - 1e-7) Step(routine);
             routines.RemoveAll(r => r.done);
-            var due = invokes.Where(i => Time.now >= i.at - 1e-9).ToList();
-            invokes.RemoveAll(i => Time.now >= i.at - 1e-9);
+            var due = invokes.Where(i => Time.now >= i.at - 1e-7).ToList();
+            invokes.RemoveAll(i => Time.now >= i.at - 1e-7);
             foreach (var call in due)
             {
                 if (call.repeat >= 0) invokes.Add((call.owner, call.method, call.at + call.repeat, call.repeat));
