@@ -217,7 +217,7 @@ namespace UnityEngine
             return null;
         }
 
-        public static void Report(Exception e) =>
+        internal static void Report(Exception e) =>
             Console.WriteLine("[exception] " + e.GetType().Name + ": " + e.Message + " (in " + e.TargetSite?.DeclaringType?.Name + "." + e.TargetSite?.Name + ")");
     }
 }

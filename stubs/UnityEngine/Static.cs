@@ -59,7 +59,7 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public enum KeyCode { None, Escape, Space, Return }
+    public enum KeyCode { None, Escape }
 
     public static class Input
     {
