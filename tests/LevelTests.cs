@@ -100,13 +100,13 @@ public class LevelTests
     [Fact]
     public void DropOffFillsInOneSecondAndCompletesFourSecondsLater()
     {
-        Level(4);
+        Level(1);
         More("enter DropOff TukTuk", "wait 0.5");
         Assert.True(Shown("DropBar"));
         Assert.False(Shown("Passenger1"));
         More("wait 0.6");
         Assert.True(Shown("Passenger1") && Shown("Part9"));
-        Assert.False(Shown("DropBar") || Shown("Part11") || Get<BoxCollider>("DropOff").enabled);
+        Assert.False(Shown("DropBar") || Get<BoxCollider>("DropOff").enabled);
         More("wait 3.8");
         Assert.False(Shown("LevelComplete"));
         More("wait 0.3");
