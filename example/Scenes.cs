@@ -159,7 +159,7 @@ public static class Scenes
         picker.FuelCapacity = Add<Image>("FuelCapacity", picker.UI);
         picker.Loading = loading;
 
-        Add<runAnimation>("LoadingBar", canvas).fillImage = Bar("LoadingFill", canvas);
+        Add<runAnimation>("LoadingBar", loading).fillImage = Bar("LoadingFill", loading);
         Sounds();
     }
 

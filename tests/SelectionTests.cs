@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -129,9 +130,12 @@ public class SelectionTests
     }
 
     [Fact]
-    public void LoadingBarFillsThenLoadsTheSceneAtBuildIndexLevelAfterFiveSeconds()
+    public void LoadingBarWaitsForTheLoadingPanelThenFillsAndLoadsTheSceneAtBuildIndexLevelAfterFiveSeconds()
     {
         Load("LevelSelection", ("Level", 1));
+        More("wait 15");
+        Assert.Equal("LevelSelection", Application.loadedLevelName);
+        Engine.Objects().First(o => o.name == "Loading").SetActive(true);
         More("wait 3.9");
         Assert.Equal(0.3f, Fill("LoadingFill"), 3);
         More("wait 5");

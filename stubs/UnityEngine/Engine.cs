@@ -127,7 +127,7 @@ namespace UnityEngine
                 Send(call.owner, call.method);
             }
             Input.down.Clear();
-            if (pendingAsync != null && pendingAsync.allowSceneActivation) pendingLoad = SceneName(pendingAsync.index);
+            if (pendingAsync != null && pendingAsync.allowSceneActivation) { pendingLoad = SceneName(pendingAsync.index); pendingAsync = null; }
             if (pendingLoad == null) return false;
             var name = pendingLoad;
             pendingLoad = null;
