@@ -270,6 +270,8 @@ public static class Scenes
             drop.StopSound = pickUp.StopSound;
             drop.lookAt = Obj("Hotel", level);
             drop.lookAt.transform.position = Along(430);
+            drop.target = Obj("HotelDoor", level);
+            drop.target.transform.position = Along(420);
             Obj("DropMarker", drop.gameObject);
 
             var park = Zone<PickUpScript>("Parking", level, Along(500));

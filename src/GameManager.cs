@@ -276,6 +276,7 @@ public class GameManager : MonoBehaviour, RewardedVideoListenrer
     public void LevelComplete()
     {
         newJeep.GetComponent<RCC_CarControllerV3>().fuelInput = 0;
+        isStartTime = false;
         StopAllCoroutines();
         
         StartCoroutine("LevelCompleted");

@@ -68,7 +68,7 @@ public class TouristDropScript : MonoBehaviour
 
             tourist.transform.LookAt(lookAt.transform.position);
 
-            iTween.MoveTo(gameObject, tourist.transform.position, 3f);
+            iTween.MoveTo(tourist, target.transform.position, 3f);
         }
 
         for (int i = 0; i < transform.childCount; i++)

@@ -17,13 +17,10 @@ public class finishingline : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        StartCoroutine("FinishingScene");
-
-        // Every collider starts the finish scene, but only the Player completes the level here.
-        // The coroutine then calls LevelComplete again, and that call restarts completion.
+        // Only the Player starts the finish scene, which completes the level once at its end.
         if (other.gameObject.CompareTag("Player")){
             Debug.Log("fafa");
-            gameManager.LevelComplete();
+            StartCoroutine("FinishingScene");
         }
     }
 

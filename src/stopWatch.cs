@@ -75,9 +75,9 @@ public class stopWatch : MonoBehaviour
     public float GetTotalTimeForEachLevel()
     {
 
-        // Elapsed time, taken as this level's total minus the time left. It is stored as a new
+        // Elapsed time, taken as the total minus the time left. It is stored as a new
         // best only when it is lower, and the default best is 90.
-        float temp = TotalTimeForEachLevel[PlayerPrefs.GetInt("CurrentLevel", 1) - 1] - (startTime + CurrentTime - Time.time);
+        float temp = startTime - (startTime + CurrentTime - Time.time);
 
         if (PlayerPrefs.GetInt("BestTime" + PlayerPrefs.GetInt("CurrentLevel", 1), 90) > Mathf.RoundToInt(temp))
         {

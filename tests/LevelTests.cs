@@ -87,14 +87,16 @@ public class LevelTests
     }
 
     [Fact]
-    public void TheParkingZoneCompletesTheLevelThreeSecondsAfterItFills()
+    public void TheParkingZoneCompletesTheLevelThreeSecondsAfterItFillsAndStopsTheCountdown()
     {
         Level(1);
-        More("enter Parking TukTuk", "wait 2.1");
+        More("wait 112", "enter Parking TukTuk", "wait 2.1");
         Assert.True(Shown("AnimatedCamera"));
         Assert.False(Shown("MainCamera") || Shown("LevelComplete"));
         More("wait 3");
         Assert.True(Shown("LevelComplete"));
+        More("wait 3");
+        Assert.False(Shown("LevelFail") || Playing("LevelFailMusic"));
     }
 
     [Fact]
@@ -108,6 +110,8 @@ public class LevelTests
         Assert.True(Shown("Passenger1") && Shown("Part9"));
         Assert.False(Shown("DropBar") || Get<BoxCollider>("DropOff").enabled);
         More("wait 3.8");
+        Assert.Equal(Host.Find("HotelDoor").transform.position, Host.Find("Passenger1").transform.position);
+        Assert.Equal(new Vector3(0, 0, 400), Host.Find("DropOff").transform.position);
         Assert.False(Shown("LevelComplete"));
         More("wait 0.3");
         Assert.True(Shown("LevelComplete"));
@@ -117,10 +121,16 @@ public class LevelTests
     public void TheFinishLineCompletesTheLevelInSlowMotionAndSavesTheCoins()
     {
         Level(1);
+        More("enter FinishLine TukTuk");
+        Assert.False(Shown("Flames") || Time.timeScale < 1);
         More("enter FinishLine Player");
         Assert.Equal(0.1f, Time.timeScale);
-        Assert.True(Shown("Flames") && Shown("FinishCamera") && Playing("SlowMotion") && Shown("LevelComplete"));
-        More("wait 6");
+        Assert.True(Shown("Flames") && Shown("FinishCamera") && Playing("SlowMotion"));
+        More("wait 3.4");
+        Assert.False(Shown("LevelComplete"));
+        More("wait 0.2");
+        Assert.True(Shown("LevelComplete") && Playing("LevelCompleteMusic"));
+        More("wait 3");
         Assert.Equal(120, Pref("XP"));
         Assert.Equal(2, Pref("UnlockedLevels"));
         Assert.Equal("100", Text("CoinsText"));
@@ -256,7 +266,7 @@ public class LevelTests
         Assert.True(Shown("ReserveLight") && Playing("ReserveSound"));
         Assert.InRange(Fill("FuelBar"), 8.9f / 120, 9.1f / 120);
         More("click stopWatch.GetTotalTimeForEachLevel");
-        Assert.Equal(41, Pref("BestTime1"));
+        Assert.Equal(61, Pref("BestTime1"));
         Assert.Contains("Time Over", More("click stopWatch.AddExtraTime"));
     }
 }
