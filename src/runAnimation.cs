@@ -7,7 +7,7 @@ public class runAnimation : MonoBehaviour
 {
     public Image fillImage;
     private float speed = 5f;
-    private bool goGoGo = true;
+    private bool canSwitchLevel = true;
     private AsyncOperation async; // When assigned, load is in progress.
 
 
@@ -27,9 +27,9 @@ public class runAnimation : MonoBehaviour
     {
         fillImage.fillAmount = fillImage.fillAmount + Time.deltaTime * speed;
 
-        if (fillImage.fillAmount > 0.38f && goGoGo)
+        if (fillImage.fillAmount > 0.38f && canSwitchLevel)
         {
-            goGoGo = false;
+            canSwitchLevel = false;
             switchLevel();
         }
     }
@@ -38,10 +38,10 @@ public class runAnimation : MonoBehaviour
     {
        
         print("switchLevel");
-        StartCoroutine(myFunc());
+        StartCoroutine(LoadSelectedLevel());
     }
 
-    IEnumerator myFunc()
+    IEnumerator LoadSelectedLevel()
     {
        
         async = Application.LoadLevelAsync(PlayerPrefs.GetInt("Level"));

@@ -77,13 +77,13 @@ public class stopWatch : MonoBehaviour
 
         // Elapsed time, taken as the total minus the time left. It is stored as a new
         // best only when it is lower, and the default best is 90.
-        float temp = startTime - (startTime + CurrentTime - Time.time);
+        float elapsedTime = startTime - (startTime + CurrentTime - Time.time);
 
-        if (PlayerPrefs.GetInt("BestTime" + PlayerPrefs.GetInt("CurrentLevel", 1), 90) > Mathf.RoundToInt(temp))
+        if (PlayerPrefs.GetInt("BestTime" + PlayerPrefs.GetInt("CurrentLevel", 1), 90) > Mathf.RoundToInt(elapsedTime))
         {
-            PlayerPrefs.SetInt("BestTime" + PlayerPrefs.GetInt("CurrentLevel", 1), Mathf.RoundToInt(temp));
+            PlayerPrefs.SetInt("BestTime" + PlayerPrefs.GetInt("CurrentLevel", 1), Mathf.RoundToInt(elapsedTime));
         }
-        return temp;
+        return elapsedTime;
     }
 
     public void AddExtraTime()
