@@ -75,9 +75,9 @@ public class stopWatch : MonoBehaviour
     public float GetTotalTimeForEachLevel()
     {
 
-        // Elapsed time, taken as the total minus the time left. It is stored as a new
-        // best only when it is lower, and the default best is 90.
-        float elapsedTime = startTime - (startTime + CurrentTime - Time.time);
+        // Elapsed time since StartStopWatch. It is stored as a new best only when it is
+        // lower, and the default best is 90.
+        float elapsedTime = Time.time - CurrentTime;
 
         if (PlayerPrefs.GetInt("BestTime" + PlayerPrefs.GetInt("CurrentLevel", 1), 90) > Mathf.RoundToInt(elapsedTime))
         {
